@@ -45,7 +45,7 @@ public static class Player
             case "tap":
                 Button button = Host.Find(rest)?.GetComponent<Button>();
                 if (button == null) Host.Print("no button at " + rest);
-                else if (!Host.Tap(button)) Host.Print("tap ignored: " + rest + " is inactive, not interactable, or input is blocked");
+                else if (Host.Tap(button) is string why) Host.Print("tap ignored: " + rest + ": " + why);
                 break;
             case "type":
                 string[] parts = rest.Split(' ', 2);

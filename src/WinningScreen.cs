@@ -12,6 +12,7 @@ public class WinningScreen : MonoBehaviour
     void Start () 
     {
     	DisplayResult ();
+    	StartCoroutine (DisplayCurrentScore ());
     }
 
     void DisplayResult () {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -38,6 +39,23 @@ public abstract class GameTest : IDisposable
     protected static string TextAt(string path) { return Host.Find(path).GetComponent<Text>().text; }
 
     protected static bool Shown(string path) { GameObject g = Host.Find(path); return g != null && g.activeInHierarchy; }
+
+    protected static T Get<T>(object target, string field)
+    {
+        return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+    }
+
+    protected static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    /// <summary>Seeds the next roll; returns what System.Random gives first for that seed, the roll the dice will show.</summary>
+    protected static int NextRoll(int seed)
+    {
+        UnityEngine.Random.InitState(seed);
+        return new System.Random(seed).Next(1, 7);
+    }
 
     protected static bool Logged(string line) { return Host.Lines.Any(l => l.Contains(line)); }
 

@@ -89,13 +89,22 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { keysQueued.Add(key); }
 
-        /// <summary>A tap reaches the button only when it is active, interactable and input is enabled.</summary>
-        public static bool Tap(Button button)
+        /// <summary>
+        /// A tap reaches the button only when it is active, interactable and input is enabled, and
+        /// no layer drawn above it (a later child of its canvas that holds an active button) covers it.
+        /// Returns why it did not, or null.
+        /// </summary>
+        public static string Tap(Button button)
         {
-            if (button == null || !button.gameObject.activeInHierarchy || !button.interactable || EventSystem.current == null || !EventSystem.current.enabled)
-                return false;
+            if (button == null || !button.gameObject.activeInHierarchy || !button.interactable) return "inactive or not interactable";
+            if (EventSystem.current == null || !EventSystem.current.enabled) return "input is blocked";
+            Transform layer = button.transform;
+            while (layer.parent != null && layer.parent.parent != null) layer = layer.parent;
+            if (layer.parent != null)
+                foreach (Transform above in layer.parent.children.Skip(layer.parent.children.IndexOf(layer) + 1))
+                    if (Tree(above.gameObject).Any(g => g.activeInHierarchy && g.GetComponent<Button>() != null)) return "covered by " + above.name;
             Run(() => Guard(button.onClick.Invoke));
-            return true;
+            return null;
         }
 
         public static void TypeText(InputField field, string text) { Run(() => field.text = text); }
@@ -280,7 +289,7 @@ namespace UnityEngine
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             Exceptions.Add(e);
-            string where = (e.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();
+            string where = Environment.GetEnvironmentVariable("SNAKE_LADDER_TRACE") != null ? e.StackTrace : (e.StackTrace ?? "").Split((char)10).FirstOrDefault()?.Trim();
             Print("[exception] " + e.GetType().Name + ": " + e.Message + " " + where);
         }
 

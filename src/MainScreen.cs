@@ -448,6 +448,11 @@ public class MainScreen : MonoBehaviour
     }
     void WatchVideoAd()
     {
+        if (AdmobManager.instance.IsRewardVideoAdLoaded())
+        {
+            isVideoOngoing = true;
+            AdmobManager.instance.ShowRewardVideo();
+        }
     }
     /// <summary>
     /// Runs after a rewarded video; PanelCoins must still exist, so the panel must be open.
@@ -474,7 +479,7 @@ public class MainScreen : MonoBehaviour
     public bool isVideoOngoing = false;
 
     /// <summary>
-    /// "Default" waits 1.5 s, any other name 0.6 s.
+    /// "Default" waits 1.5 s, any other name 0.6 s, then closes the coins panel.
     /// </summary>
     IEnumerator CloseVideoPanel(string Name = "")
     {
@@ -486,6 +491,8 @@ public class MainScreen : MonoBehaviour
         {
             yield return new WaitForSeconds(0.6f);
         }
+        isVideoOngoing = false;
+        Destroy(StackManager.Instance.Pop());
     }
 
     public void VideoSkipped()

@@ -113,6 +113,11 @@ public class SettingManager : MonoBehaviour {
 
         void FBLikeFun () {
     		SoundsManager.instance.PlayUIButtonClickSound ();
+    		if (Application.platform == RuntimePlatform.Android) {
+    			Application.OpenURL (FBLinkAndroid);
+    		} else if (Application.platform == RuntimePlatform.IPhonePlayer) {
+    			Application.OpenURL (FBLikeIOS);
+    		}
     	}
  
 

@@ -157,12 +157,7 @@ public static class Scenes
             }
             return root;
         });
-        Prefab("MainMenu/UpdateDialogue", () =>
-        {
-            GameObject root = Popup("UpdateDialogue", "Content/Update", "Content/Close");
-            Label(root, "Content/UpdateText");
-            return root;
-        });
+        Prefab("MainMenu/UpdateDialogue", () => TextPopup("UpdateDialogue", "Content/UpdateText", "Content/Update", "Content/Close"));
         Prefab("Gameplay/ComingSoon", () => Popup("ComingSoon", "Content/Button"));
         Prefab("Daily Bonus/PanelCoins", () =>
         {
@@ -187,18 +182,8 @@ public static class Scenes
             Field(root, "Content/InputField");
             return root;
         });
-        Prefab("CreatedRoom", () =>
-        {
-            GameObject root = Popup("CreatedRoom", "Content/CloseBtn", "Content/Share");
-            Label(root, "Content/Image/RoomCode");
-            return root;
-        });
-        Prefab("GiveErrorMsg", () =>
-        {
-            GameObject root = Popup("GiveErrorMsg", "Content/OK", "Content/CloseBtn");
-            Label(root, "Content/ErrorMessgae");
-            return root;
-        });
+        Prefab("CreatedRoom", () => TextPopup("CreatedRoom", "Content/Image/RoomCode", "Content/CloseBtn", "Content/Share"));
+        Prefab("GiveErrorMsg", () => TextPopup("GiveErrorMsg", "Content/ErrorMessgae", "Content/OK", "Content/CloseBtn"));
         Prefab("Loading", () =>
         {
             GameObject root = new GameObject("Loading");
@@ -287,6 +272,13 @@ public static class Scenes
     {
         GameObject root = new GameObject(name);
         foreach (string b in buttons) Btn(root, b);
+        return root;
+    }
+
+    static GameObject TextPopup(string name, string textPath, params string[] buttons)
+    {
+        GameObject root = Popup(name, buttons);
+        Label(root, textPath);
         return root;
     }
 

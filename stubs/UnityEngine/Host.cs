@@ -289,7 +289,7 @@ namespace UnityEngine
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             Exceptions.Add(e);
-            string where = Environment.GetEnvironmentVariable("SNAKE_LADDER_TRACE") != null ? e.StackTrace : (e.StackTrace ?? "").Split((char)10).FirstOrDefault()?.Trim();
+            string where = (e.StackTrace ?? "").Split((char)10).FirstOrDefault()?.Trim();
             Print("[exception] " + e.GetType().Name + ": " + e.Message + " " + where);
         }
 

@@ -69,7 +69,7 @@ public static class LeanTween
             if (d.paused || !tweens.Contains(d)) continue;
             if (!d.started) { d.started = true; d.from = d.Value; }
             d.passed += deltaTime;
-            float t = d.time <= 0 ? 1 : Mathf.Abs(d.passed / d.time);
+            float t = d.time <= 0 ? 1 : d.passed / d.time;
             d.Value = t >= 1 ? d.to : Vector3.Lerp(d.from, d.to, t);
             if (t < 1) continue;
             if (d.loopCount < 0 || d.loopCount > 1)

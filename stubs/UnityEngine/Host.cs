@@ -37,7 +37,7 @@ namespace UnityEngine
         static int pendingScene = -1;
         static AsyncOperation pendingLoad;
 
-        class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public double resumeAt; public int frame; public bool atEnd; public Coroutine handle = new Coroutine(); }
+        class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public double resumeAt; public int frame; public bool atEnd; }
         class Delayed { public MonoBehaviour owner; public string method; public double due; }
 
         // ---- setup, used by the player and the tests ----
@@ -272,11 +272,7 @@ namespace UnityEngine
         {
             MethodInfo m = Method(target.GetType(), name);
             if (m == null) return;
-            Guard(() =>
-            {
-                object result = m.Invoke(target, null);
-                if (result is IEnumerator routine && target is MonoBehaviour b) StartCoroutine(b, routine);
-            });
+            Guard(() => m.Invoke(target, null));
         }
 
         internal static void Guard(Action action)
@@ -304,7 +300,7 @@ namespace UnityEngine
             r.stack.Push(routine);
             routines.Add(r);
             Step(r);
-            return r.handle;
+            return new Coroutine();
         }
 
         static void Step(Routine r)
@@ -319,7 +315,6 @@ namespace UnityEngine
                 {
                     r.stack.Pop();
                     if (r.stack.Count > 0) continue;
-                    r.handle.done = true;
                     routines.Remove(r);
                     return;
                 }
@@ -344,7 +339,6 @@ namespace UnityEngine
                 if (r.wait is WaitForEndOfFrame) ready = endOfFrame && (r.frame < Frame || !r.atEnd);
                 else if (endOfFrame || r.frame >= Frame) ready = false;
                 else if (r.wait is WaitForSeconds) ready = Now + 1e-9 >= r.resumeAt;
-                else if (r.wait is Coroutine c) ready = c.done;
                 else if (r.wait is AsyncOperation op) ready = op.isDone;
                 else ready = true;
                 if (ready) Step(r);

@@ -63,8 +63,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Host.FrameSeconds; } }
-        public static float time { get { return (float)Host.Now; } }
-        public static int frameCount { get { return Host.Frame; } }
     }
 
     public class YieldInstruction { }
@@ -82,10 +80,7 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
     }
 
-    public sealed class Coroutine : YieldInstruction
-    {
-        internal bool done;
-    }
+    public sealed class Coroutine : YieldInstruction { }
 
     public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
 

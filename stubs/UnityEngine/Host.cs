@@ -310,7 +310,7 @@ namespace UnityEngine
                 IEnumerator top = r.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { Report(e); r.stack.Clear(); r.stack.Push(top); more = false; }
+                catch (Exception e) { Report(e); routines.Remove(r); return; }
                 if (!more)
                 {
                     r.stack.Pop();

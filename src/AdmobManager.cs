@@ -150,9 +150,18 @@ public class AdmobManager : MonoBehaviour {
 
 	private void RequestBanner()
 	{
-		// Replaces the banner object without destroying the previous one or moving the OnEnable
-		// subscriptions to it, so handlers stay on the first banner only.
+		// A banner replaced after a failed load is destroyed, and the new one gets the handlers
+		// that OnEnable gave the first, so it is shown on load and retried on failure.
+		BannerView previousBanner = bannerView;
 		bannerView = new BannerView (adUnitIdBanner,AdSize.SmartBanner, AdPosition.Bottom);
+		if (previousBanner != null) {
+			previousBanner.Destroy ();
+			bannerView.OnAdLoaded += HandleOnAdLoaded;
+			bannerView.OnAdFailedToLoad += HandleOnAdFailedToLoad;
+			bannerView.OnAdOpening += HandleOnAdOpening;
+			bannerView.OnAdClosed += HandleOnAdClosed;
+			bannerView.OnAdLeavingApplication += HandleOnAdLeavingApplication;
+		}
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the banner with the request.
@@ -164,8 +173,18 @@ public class AdmobManager : MonoBehaviour {
 	/// </summary>
 	private void RequestInterstitial()
 	{
-		// Initialize an InterstitialAd.
+		// Initialize an InterstitialAd. A replaced one is destroyed, and the new one gets the
+		// handlers that OnEnable gave the first.
+		InterstitialAd previousInterstitial = this.interstitial;
 		this.interstitial = new InterstitialAd (adUnitIdInterstitial);
+		if (previousInterstitial != null) {
+			previousInterstitial.Destroy ();
+			this.interstitial.OnAdLoaded += HandleOnAdLoadedInterstitial;
+			this.interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoadInterstitial;
+			this.interstitial.OnAdOpening += HandleOnAdOpeningInterstitial;
+			this.interstitial.OnAdClosed += HandleOnAdClosedInterstitial;
+			this.interstitial.OnAdLeavingApplication += HandleOnAdLeavingApplicationInterstitial;
+		}
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the interstitial with the request.
 		this.interstitial.LoadAd (request);

@@ -58,6 +58,7 @@ public class DailyBonus : MonoBehaviour
                         // Reaching 0:0:0 opens the claim.
                         if (hourRemain == 0)
                         {
+                            showTimeCounter = false;
                             EligibleForBonus();
                         }
                         else

@@ -29,9 +29,11 @@ public class FirebaseManager : MonoBehaviour {
 	{
 		DontDestroyOnLoad(this.gameObject);
 
-		// Application.version must parse as a double, e.g. "1.5"; a version like "1.5.2" throws
-		// here and the rest of Awake never runs.
-		APP_VERSION_VALUE_LOCAL = System.Convert.ToDouble (Application.version);
+		// Application.version is read as a double in any locale; a version like "1.5.2" counts as
+		// its first two parts, 1.5.
+		string version = Application.version;
+		int secondDot = version.IndexOf ('.', version.IndexOf ('.') + 1);
+		APP_VERSION_VALUE_LOCAL = System.Convert.ToDouble (secondDot < 0 ? version : version.Substring (0, secondDot), System.Globalization.CultureInfo.InvariantCulture);
 		if (Application.platform == RuntimePlatform.Android) {
 			// Keys read from Remote Config; platforms other than iOS use the Android keys,
 			// including the editor.

@@ -985,7 +985,7 @@ public class Gameplay : MonoBehaviour {
 			// Unity's Vector3 == compares approximately, so an exact 0.8 scale set by LeanTween
 			// matches.
 			if (Pin1.GetComponent<RectTransform> ().localScale == new Vector3 (0.8f, 0.8f, 0.8f)) {
-				LeanTween.move (Pin1.GetComponent<RectTransform> (), Pin1.GetComponent<RectTransform> ().localPosition+(new Vector3(-12,15,0)),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (Pin1.GetComponent<RectTransform> (), Pin1.GetComponent<RectTransform> ().localPosition+(new Vector3(12,-15,0)),0f).setEase(LeanTweenType.easeInOutSine);
 				LeanTween.scale (Pin1.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
 
 
@@ -993,19 +993,19 @@ public class Gameplay : MonoBehaviour {
 		} else if (PlayerIndex == 2) {
 			CheckAnotherPlayerToScaleDown (MultiPlayer2LastStatus, 2);
 			if (Pin2.GetComponent<RectTransform> ().localScale == new Vector3 (0.8f, 0.8f, 0.8f)) {
-				LeanTween.move (Pin2.GetComponent<RectTransform> (), Pin2.GetComponent<RectTransform> ().localPosition+(new Vector3(12,15,0)),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (Pin2.GetComponent<RectTransform> (), Pin2.GetComponent<RectTransform> ().localPosition+(new Vector3(-12,-15,0)),0f).setEase(LeanTweenType.easeInOutSine);
 				LeanTween.scale (Pin2.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
 			}
 		} else if (PlayerIndex == 3) {
 			CheckAnotherPlayerToScaleDown (MultiPlayer3LastStatus, 3);
 			if (Pin3.GetComponent<RectTransform> ().localScale == new Vector3 (0.8f, 0.8f, 0.8f)) {
-				LeanTween.move (Pin3.GetComponent<RectTransform> (), Pin3.GetComponent<RectTransform> ().localPosition+(new Vector3(-12,-15,0)),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (Pin3.GetComponent<RectTransform> (), Pin3.GetComponent<RectTransform> ().localPosition+(new Vector3(12,15,0)),0f).setEase(LeanTweenType.easeInOutSine);
 				LeanTween.scale (Pin3.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
 			}
 		} else if (PlayerIndex == 4) {
 			CheckAnotherPlayerToScaleDown (MultiPlayer4LastStatus, 4);
 			if (Pin4.GetComponent<RectTransform> ().localScale == new Vector3 (0.8f, 0.8f, 0.8f)) {
-				LeanTween.move (Pin4.GetComponent<RectTransform> (), Pin4.GetComponent<RectTransform> ().localPosition+(new Vector3(12,-15,0)),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (Pin4.GetComponent<RectTransform> (), Pin4.GetComponent<RectTransform> ().localPosition+(new Vector3(-12,15,0)),0f).setEase(LeanTweenType.easeInOutSine);
 				LeanTween.scale (Pin4.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
 			}
 		}

@@ -166,8 +166,10 @@ public class MainScreen : MonoBehaviour
     private void ShowBoardVsComputer()
     {
         AdmobManager.instance.ShowInterstitial();
-        // Only IsComputer is set here; the other mode flags keep whatever value they had.
         ScoreManager.instace.IsComputer = true;
+        ScoreManager.instace.IsTwoPlayer = false;
+        ScoreManager.instace.IsThreePlayer = false;
+        ScoreManager.instace.IsFourPlayer = false;
         MainMenu.SetActive(false);
         InitializeGameplay();
         Gameplay.instace.InitBoard();

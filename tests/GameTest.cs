@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("SNAKE_LADDER_PREFS", Path.Combine(dir, "prefs.json"));
         Environment.SetEnvironmentVariable("SNAKE_LADDER_REMOTE_CONFIG", Path.Combine(dir, "remote.json"));
         Host.Output = null;
+        Application.version = "1.0";
     }
 
     protected string RemoteConfig { get { return Path.Combine(dir, "remote.json"); } }

@@ -141,5 +141,6 @@ public class GameplayTests : GameTest
         Assert.Null(Host.Find("Confirmation"));
         Assert.True(Shown("Canvas/MainMenu/Play"));
         Assert.Equal(ads + 1, Host.Lines.Count(l => l.StartsWith("[ads] interstitial shows")));
+        Assert.Equal(ads + 1, Host.Lines.Count(l => l == "AdClosed"));
     }
 }

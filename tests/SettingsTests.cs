@@ -49,11 +49,13 @@ public class SettingsTests : GameTest
         Assert.Equal(!turnedOff, Logged("[device] Handheld.Vibrate"));
     }
 
-    [Fact]
-    public void AHigherServerVersionShowsTheUpdateDialog()
+    [Theory]
+    [InlineData("1.0")]
+    [InlineData("1.0.3")]
+    public void AHigherServerVersionShowsTheUpdateDialog(string version)
     {
         File.WriteAllText(RemoteConfig, "{\"android_version_new\": \"1.1\", \"android_note\": \"New boards\"}");
-        Start();
+        Start(() => Application.version = version);
         Assert.Equal("New boards", TextAt("UpdateMessage/Content/UpdateText"));
         Run("tap UpdateMessage/Content/Update");
         Assert.True(Logged("[app] OpenURL " + PlayLink));

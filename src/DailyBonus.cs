@@ -95,8 +95,7 @@ public class DailyBonus : MonoBehaviour
     void CheckIfEligibleForBonus()
     {
 
-        DateTime dateTime1 = DateTime.Now;
-        TimeSpan dayDiff = dateTime1 - Convert.ToDateTime(GetPreviousBonusDate());
+        TimeSpan dayDiff = DateTime.Now - GetPreviousBonusDate();
         // Strictly more than 24 hours.
         if (dayDiff.TotalHours > 24)
         {

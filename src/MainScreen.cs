@@ -223,8 +223,8 @@ public class MainScreen : MonoBehaviour
         Gameplay.instace.ThreePlayer = true;
         FourPlayer.SetActive(true);
         // Three-player mode reuses the four-seat layout and hides the fourth dice and pin.
-        FourPlayer.transform.Find("Dices/Player4").transform.gameObject.SetActive(false);
-        FourPlayer.transform.Find("MovableObjects/Pin4").transform.gameObject.SetActive(false);
+        FourPlayer.transform.Find("Dices/Player4").gameObject.SetActive(false);
+        FourPlayer.transform.Find("MovableObjects/Pin4").gameObject.SetActive(false);
         ThreePlayerMode();
         WriteTextOfPlayer(2);
         Debug.LogError(ScoreManager.instace.IsTwoPlayer + string.Empty + ScoreManager.instace.IsThreePlayer + string.Empty + ScoreManager.instace.IsFourPlayer);
@@ -529,7 +529,7 @@ public class MainScreen : MonoBehaviour
         // 13 coin images start at random points within 60 units of the panel centre.
         for (int i = 0; i < 13; i++)
         {
-            Image clone = Instantiate(ImagePrefab, Random.insideUnitCircle * 60, ImagePrefab.rectTransform.localRotation) as Image;
+            Image clone = Instantiate(ImagePrefab, Random.insideUnitCircle * 60, ImagePrefab.rectTransform.localRotation);
             clone.rectTransform.SetParent(PanelCoins.transform, false);
 
             imageClones.Add(clone);
@@ -539,7 +539,7 @@ public class MainScreen : MonoBehaviour
         {
             // Each coin flies to ImageAnimStop over 1 s and destroys itself on arrival; starting
             // them 0.005 s apart staggers them.
-            LeanTween.move(imageClones[i].rectTransform, transform.Find("PanelCoins/ImageAnimStop").transform.localPosition, 1.0f).setDestroyOnComplete(true);
+            LeanTween.move(imageClones[i].rectTransform, transform.Find("PanelCoins/ImageAnimStop").localPosition, 1.0f).setDestroyOnComplete(true);
             yield return new WaitForSeconds(0.005f);
         }
 

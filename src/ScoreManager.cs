@@ -36,7 +36,7 @@ public class ScoreManager : MonoBehaviour {
             // New players start with 300 coins.
             PlayerPrefs.SetInt("SnakeAndLadderScore", 300);
         }
-           DontDestroyOnLoad(gameObject.transform.gameObject);
+           DontDestroyOnLoad(gameObject);
 	}
 
 

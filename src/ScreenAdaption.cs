@@ -19,7 +19,7 @@ public class ScreenAdaption : MonoBehaviour
             Instance = this;
         }
 
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
         float referenceRatio = 0.5620609f;
         float currentScale = parent.localScale.x;
         // Scale is proportional to the aspect ratio. For example, aspect 0.5 and parent scale 1

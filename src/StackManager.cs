@@ -47,9 +47,7 @@ public class StackManager : MonoBehaviour
     {
         if (stack.Count > 0)
         {
-            GameObject setobj;
-            setobj = stack.Pop();
-            return setobj;
+            return stack.Pop();
         }
         else
         {
@@ -67,9 +65,7 @@ public class StackManager : MonoBehaviour
     {
         if (stack.Count > 0)
         {
-            GameObject setobj;
-            setobj = stack.Peek();
-            return setobj;
+            return stack.Peek();
         }
         else
         {

@@ -31,7 +31,7 @@ public class Gameplay : MonoBehaviour {
 
 	public Image Board;
 
-	GameObject Object1, Object2;
+	GameObject TwoPlayerPin1, TwoPlayerPin2;
 	GameObject SnakePanel;
 	GameObject LadderPanel;
 	GameObject GameComplete;
@@ -60,8 +60,8 @@ public class Gameplay : MonoBehaviour {
 	int Player1Count, Player2Count;
 	int Player1LastStatus, Player2LastStatus, LastStatus;
 	int FirstTime;
-	int DicePositionCount;
-	int DicePositionCount1;
+	int Player1Position;
+	int Player2Position;
 
 	GameObject Pin1, Pin2, Pin3, Pin4;
 
@@ -114,19 +114,19 @@ public class Gameplay : MonoBehaviour {
 	{
 		
 		ComputerButton = transform.Find ("TwoPlayer/Dices/Player2/Dice2").gameObject;
-		Object1 = transform.Find ("TwoPlayer/MovableObjects/Pin1").gameObject;
-		Object2 = transform.Find ("TwoPlayer/MovableObjects/Pin2").gameObject;
+		TwoPlayerPin1 = transform.Find ("TwoPlayer/MovableObjects/Pin1").gameObject;
+		TwoPlayerPin2 = transform.Find ("TwoPlayer/MovableObjects/Pin2").gameObject;
 		Pin1 = transform.Find ("FourPlayer/MovableObjects/Pin1").gameObject;
 		Pin2 = transform.Find ("FourPlayer/MovableObjects/Pin2").gameObject;
 		Pin3 = transform.Find ("FourPlayer/MovableObjects/Pin3").gameObject;
 		Pin4 = transform.Find ("FourPlayer/MovableObjects/Pin4").gameObject;
 
 
-		// The int overload of Random.Range excludes the upper bound, so a is 1..4, one value per
-		// board.
-		int a = UnityEngine.Random.Range (1, 5);
+		// The int overload of Random.Range excludes the upper bound, so BoardNumber is 1..4, one
+		// value per board.
+		int BoardNumber = UnityEngine.Random.Range (1, 5);
 
-		if (a == 1) {
+		if (BoardNumber == 1) {
 			instace.Board.sprite=Board1;
 			GameProcess.instace.Pattern1 ();
 			SnakePanel = transform.Find ("SnakeParent1(Clone)").gameObject;
@@ -136,7 +136,7 @@ public class Gameplay : MonoBehaviour {
 			Player1 = true;
 			MultiPlayer1 = true;
 
-		}else if (a == 2) {
+		}else if (BoardNumber == 2) {
 			instace.Board.sprite=Board2;
 			GameProcess.instace.Pattern2 ();
 			SnakePanel = transform.Find ("SnakeParent2(Clone)").gameObject;
@@ -146,7 +146,7 @@ public class Gameplay : MonoBehaviour {
 			Player1 = true;
 			MultiPlayer1 = true;
 
-		}else if (a==3) {
+		}else if (BoardNumber == 3) {
 			instace.Board.sprite=Board3;
 			GameProcess.instace.Pattern3 ();
 			SnakePanel = transform.Find ("SnakeParent3(Clone)").gameObject;
@@ -156,7 +156,7 @@ public class Gameplay : MonoBehaviour {
 			Player1 = true;
 			MultiPlayer1 = true;
 
-		}else if (a==4) {
+		}else if (BoardNumber == 4) {
 			instace.Board.sprite=Board4;
 			GameProcess.instace.Pattern4 ();
 			SnakePanel = transform.Find ("SnakeParent4(Clone)").gameObject;
@@ -205,17 +205,17 @@ public class Gameplay : MonoBehaviour {
 
 
 
-		if (DicePositionCount + Player1Count < FinishPoint) {
-			Player1LastStatus = DicePositionCount;
-			DicePositionCount += Player1Count;
+		if (Player1Position + Player1Count < FinishPoint) {
+			Player1LastStatus = Player1Position;
+			Player1Position += Player1Count;
 
 			// LastStatus + 1 + roll == FinishPoint means the new square is FinishPoint - 1, the
 			// last square. Example: 77 + 1 + 3 = 81, so the token lands on 80 and wins.
 			if (Player1LastStatus + 1 + Player1Count == FinishPoint) {
-				StartCoroutine (MoveDiceOneByOne (Player1Count, true));
+				StartCoroutine (MovePinOneByOne (Player1Count, true));
 			} else {
 				IsComplete = false;
-				StartCoroutine (MoveDiceOneByOne (Player1Count));
+				StartCoroutine (MovePinOneByOne (Player1Count));
 			}
 		}
 		else {
@@ -260,15 +260,15 @@ public class Gameplay : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (1);
 
-		if (DicePositionCount1 + Player2Count < FinishPoint) {
-			Player2LastStatus = DicePositionCount1;
-			DicePositionCount1 += Player2Count;
+		if (Player2Position + Player2Count < FinishPoint) {
+			Player2LastStatus = Player2Position;
+			Player2Position += Player2Count;
 			
 			if (Player2LastStatus + 1 + Player2Count == FinishPoint) {
-				StartCoroutine (MoveDiceOneByOne (Player2Count, true));
+				StartCoroutine (MovePinOneByOne (Player2Count, true));
 			} else {
 				IsComplete = false;
-				StartCoroutine (MoveDiceOneByOne (Player2Count));
+				StartCoroutine (MovePinOneByOne (Player2Count));
 			}
 		}
 		else {
@@ -306,48 +306,48 @@ public class Gameplay : MonoBehaviour {
 	/// the last square and the game ends. Snakes and ladders are checked on the landing square
 	/// afterwards.
 	/// </summary>
-	IEnumerator MoveDiceOneByOne(int count,bool Flag = false)
+	IEnumerator MovePinOneByOne(int count,bool Flag = false)
 	{
 		
-		GameObject Dice = null;
+		GameObject Pin = null;
 		// When both tokens shared a square, they were shrunk and offset by ±15. This block undoes
 		// that before the mover leaves. FirstTime picks the offset direction on the very first
 		// move only.
 		if (ScaleDown) {
 			if (FirstTime == 0) {
 				FirstTime = 1;
-				LeanTween.move (Object1.GetComponent<RectTransform> (), Object1.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
-				LeanTween.scale (Object1.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (TwoPlayerPin1.GetComponent<RectTransform> (), TwoPlayerPin1.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.scale (TwoPlayerPin1.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
 				yield return new WaitForSeconds (0);
-				LeanTween.move (Object2.GetComponent<RectTransform> (), Object2.GetComponent<RectTransform> ().localPosition+new Vector3(15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
-				LeanTween.scale (Object2.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (TwoPlayerPin2.GetComponent<RectTransform> (), TwoPlayerPin2.GetComponent<RectTransform> ().localPosition+new Vector3(15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.scale (TwoPlayerPin2.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
 
 			}else{
-				LeanTween.move (Object1.GetComponent<RectTransform> (), Object1.GetComponent<RectTransform> ().localPosition+new Vector3(15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
-				LeanTween.scale (Object1.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
-				LeanTween.move (Object2.GetComponent<RectTransform> (), Object2.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
-				LeanTween.scale (Object2.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (TwoPlayerPin1.GetComponent<RectTransform> (), TwoPlayerPin1.GetComponent<RectTransform> ().localPosition+new Vector3(15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.scale (TwoPlayerPin1.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (TwoPlayerPin2.GetComponent<RectTransform> (), TwoPlayerPin2.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0),0f).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.scale (TwoPlayerPin2.GetComponent<RectTransform> (),new Vector3(1,1,1),0f).setEase(LeanTweenType.easeInOutSine);
 
 			}
 		}
 	
 		if (Player1) {
-			Dice = Object1;
+			Pin = TwoPlayerPin1;
 			LastStatus = Player1LastStatus;
 		}else if (Player2) {
-			Dice = Object2;
+			Pin = TwoPlayerPin2;
 			LastStatus = Player2LastStatus;
 		}
 		// Enlarges the mover to 1.2 while it travels. CheckForScaleUpdate brings it back to 1 or
 		// 0.8 afterwards.
-		LeanTween.scale (Dice.GetComponent<RectTransform> (),new Vector3(1.2f,1.2f,1.2f),0f).setEase(LeanTweenType.easeInOutSine);
+		LeanTween.scale (Pin.GetComponent<RectTransform> (),new Vector3(1.2f,1.2f,1.2f),0f).setEase(LeanTweenType.easeInOutSine);
 	
 		// Walks squares LastStatus+1 through LastStatus+count at 0.25 s each. Example: from 10
 		// with a roll of 3, it visits 11, 12 and 13.
 		for (int i = LastStatus + 1; i <= LastStatus + count; i++) {
 		
 			if (i < FinishPoint) {
-					LeanTween.move (Dice.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [i], 0.25f).setEase (LeanTweenType.easeInOutSine);
+					LeanTween.move (Pin.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [i], 0.25f).setEase (LeanTweenType.easeInOutSine);
 					yield return new WaitForSeconds (0.25f);
 
 					// The step sound plays on every square except the landing one.
@@ -364,7 +364,7 @@ public class Gameplay : MonoBehaviour {
 			IsComplete = true;
 			Destroy (SnakePanel);
 			Destroy (LadderPanel);
-			if (DicePositionCount > DicePositionCount1) {
+			if (Player1Position > Player2Position) {
 				ScoreManager.instace.PlayerNameArray.Add (MainScreen.instace.TwoPlayer.transform.Find ("Dices/Player1/Player1").gameObject.GetComponent<Text> ().text);
 				ScoreManager.instace.PlayerNameArray.Add (MainScreen.instace.TwoPlayer.transform.Find ("Dices/Player2/Player2").gameObject.GetComponent<Text> ().text);
 			} else {
@@ -379,7 +379,7 @@ public class Gameplay : MonoBehaviour {
 	
 		// Runs even after a win, so the turn still switches. With IsComplete set, the computer is
 		// not triggered again.
-		yield return CheckSnakeHeadAndTailFound (LastStatus + count,Dice);
+		yield return CheckSnakeHeadAndTailFound (LastStatus + count,Pin);
 
 
 
@@ -397,28 +397,28 @@ public class Gameplay : MonoBehaviour {
 		if (ScaleDown) {
 			if (NewValue != 0) {
 				if (Player1) {
-					LeanTween.move (Object1.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [NewValue]+new Vector3(-15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
-					LeanTween.scale (Object1.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
-					LeanTween.move (Object2.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [NewValue]+new Vector3(15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
-					LeanTween.scale (Object2.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
+					LeanTween.move (TwoPlayerPin1.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [NewValue]+new Vector3(-15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
+					LeanTween.scale (TwoPlayerPin1.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
+					LeanTween.move (TwoPlayerPin2.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [NewValue]+new Vector3(15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
+					LeanTween.scale (TwoPlayerPin2.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
 
 				}else if (Player2) {
-					LeanTween.move (Object1.GetComponent<RectTransform> (), Object1.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
-					LeanTween.scale (Object1.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0f).setEase(LeanTweenType.easeInOutSine);
-					LeanTween.move (Object2.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [NewValue]+new Vector3(15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
-					LeanTween.scale (Object2.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
+					LeanTween.move (TwoPlayerPin1.GetComponent<RectTransform> (), TwoPlayerPin1.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
+					LeanTween.scale (TwoPlayerPin1.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0f).setEase(LeanTweenType.easeInOutSine);
+					LeanTween.move (TwoPlayerPin2.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [NewValue]+new Vector3(15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
+					LeanTween.scale (TwoPlayerPin2.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
 
 				}
 			} else {
-				LeanTween.move (Object1.GetComponent<RectTransform> (), Object1.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
-				LeanTween.scale (Object1.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
-				LeanTween.move (Object2.GetComponent<RectTransform> (), Object2.GetComponent<RectTransform> ().localPosition+new Vector3(15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
-				LeanTween.scale (Object2.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (TwoPlayerPin1.GetComponent<RectTransform> (), TwoPlayerPin1.GetComponent<RectTransform> ().localPosition+new Vector3(-15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
+				LeanTween.scale (TwoPlayerPin1.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
+				LeanTween.move (TwoPlayerPin2.GetComponent<RectTransform> (), TwoPlayerPin2.GetComponent<RectTransform> ().localPosition+new Vector3(15,0,0), 0.25f).setEase (LeanTweenType.easeInOutSine);
+				LeanTween.scale (TwoPlayerPin2.GetComponent<RectTransform> (),new Vector3(0.8f,0.8f,0.8f),0).setEase(LeanTweenType.easeInOutSine);
 			}
 
 		}else{
-			LeanTween.scale (Object1.GetComponent<RectTransform> (), new Vector3 (1f, 1f, 1f), 0).setEase(LeanTweenType.easeInOutSine);
-			LeanTween.scale (Object2.GetComponent<RectTransform> (), new Vector3 (1f, 1f, 1f), 0).setEase(LeanTweenType.easeInOutSine);
+			LeanTween.scale (TwoPlayerPin1.GetComponent<RectTransform> (), new Vector3 (1f, 1f, 1f), 0).setEase(LeanTweenType.easeInOutSine);
+			LeanTween.scale (TwoPlayerPin2.GetComponent<RectTransform> (), new Vector3 (1f, 1f, 1f), 0).setEase(LeanTweenType.easeInOutSine);
 		}
 
 		// IsMoving is cleared only here, so a new roll is possible only after the move and any
@@ -450,9 +450,9 @@ public class Gameplay : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (0.5f);
 		if (Player1) {
-			Object2.GetComponent<RectTransform> ().anchoredPosition3D += new Vector3 (0, 5, 0);
+			TwoPlayerPin2.GetComponent<RectTransform> ().anchoredPosition3D += new Vector3 (0, 5, 0);
 		} else if (Player2) {
-			Object1.GetComponent<RectTransform> ().anchoredPosition3D += new Vector3 (0, 5, 0);
+			TwoPlayerPin1.GetComponent<RectTransform> ().anchoredPosition3D += new Vector3 (0, 5, 0);
 		}
 	}
 
@@ -461,7 +461,7 @@ public class Gameplay : MonoBehaviour {
 	/// </summary>
 	bool IsToScaleDown()
 	{
-		if (DicePositionCount == DicePositionCount1) {
+		if (Player1Position == Player2Position) {
 			return true;
 		}
 		return false;
@@ -472,15 +472,15 @@ public class Gameplay : MonoBehaviour {
 	/// ladder head right away, while the slide animates and calls CheckForScaleUpdate when it ends.
 	/// Input is disabled during the slide.
 	/// </summary>
-	IEnumerator CheckSnakeHeadAndTailFound(int LastPos, GameObject Dice)
+	IEnumerator CheckSnakeHeadAndTailFound(int LastPos, GameObject Pin)
 	{
 		
 		// A square is looked up in SnakeHead first, so if it were also a ladder tail, the snake
 		// would win.
-		bool IsPresent = GameProcess.instace.SnakeHead.Contains(LastPos);
+		bool IsSnakeHead = GameProcess.instace.SnakeHead.Contains(LastPos);
 
-		bool IsPresent1 = GameProcess.instace.LadderTail.Contains(LastPos);
-		if (IsPresent) {
+		bool IsLadderTail = GameProcess.instace.LadderTail.Contains(LastPos);
+		if (IsSnakeHead) {
 			InputController.instace.DisableInput (1);
 
 			// The same index selects the matching SnakeTail and SnakeName entries, so these
@@ -489,26 +489,26 @@ public class Gameplay : MonoBehaviour {
 
 		
 
-			SetAnimationOfSnake (Temp,Dice);
+			SetAnimationOfSnake (Temp,Pin);
 			// IndexOf returns the first waypoint equal to the tail's position vector. This is the
 			// tail index as long as no earlier waypoint has the same position.
 			int TempPos = GameBoardPoints.instace.waypoints.IndexOf (GameBoardPoints.instace.waypoints [GameProcess.instace.SnakeTail [Temp]]);
 
 			if (Player1) {
-				DicePositionCount = TempPos;
+				Player1Position = TempPos;
 			}else if (Player2) {
-				DicePositionCount1 = TempPos;
+				Player2Position = TempPos;
 			}
 
-		} else if (IsPresent1) {
+		} else if (IsLadderTail) {
 			InputController.instace.DisableInput (1);
 			int Temp = GameProcess.instace.LadderTail.IndexOf (LastPos);
-			SetAnimationOfLadder (Temp,Dice);
+			SetAnimationOfLadder (Temp,Pin);
 			int TempPos = GameBoardPoints.instace.waypoints.IndexOf (GameBoardPoints.instace.waypoints [GameProcess.instace.LadderHead [Temp]]);
 			if (Player1) {
-				DicePositionCount = TempPos;
+				Player1Position = TempPos;
 			}else if (Player2) {
-				DicePositionCount1 = TempPos;
+				Player2Position = TempPos;
 			}
 		} else {
 			
@@ -559,19 +559,19 @@ public class Gameplay : MonoBehaviour {
 	/// Ladder-only version of CheckSnakeHeadAndTailFound, with the same position-then-animate
 	/// order.
 	/// </summary>
-	IEnumerator CheckLadderTailFound(int LastPos,GameObject Dice)
+	IEnumerator CheckLadderTailFound(int LastPos,GameObject Pin)
 	{
 
 		bool IsPresent = GameProcess.instace.LadderTail.Contains(LastPos);
 		if (IsPresent) {
 			InputController.instace.DisableInput (1);
 			int Temp = GameProcess.instace.LadderTail.IndexOf (LastPos);
-			SetAnimationOfLadder (Temp,Dice);
+			SetAnimationOfLadder (Temp,Pin);
 			int TempPos = GameBoardPoints.instace.waypoints.IndexOf (GameBoardPoints.instace.waypoints [GameProcess.instace.LadderHead [Temp]]);
 			if (Player1) {
-				DicePositionCount = TempPos;
+				Player1Position = TempPos;
 			}else if (Player2) {
-				DicePositionCount1 = TempPos;
+				Player2Position = TempPos;
 			}
 		} else {
 			CheckForScaleUpdate ();
@@ -583,34 +583,34 @@ public class Gameplay : MonoBehaviour {
 	/// Maps a SnakeName entry to the child of the same name under SnakePanel. Names outside
 	/// Snake1..Snake13 produce no animation.
 	/// </summary>
-	void SetAnimationOfSnake(int SnakeName, GameObject Dice)
+	void SetAnimationOfSnake(int SnakeIndex, GameObject Pin)
 	{
-		if (GameProcess.instace.SnakeName [SnakeName] == "Snake1") {
-			ReturnAnimationOfSnake ("Snake1", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake2") {
-			ReturnAnimationOfSnake ("Snake2", SnakeName,Dice);
-		}else if (GameProcess.instace.SnakeName [SnakeName] == "Snake3") {
-			ReturnAnimationOfSnake ("Snake3", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake4") {
-			ReturnAnimationOfSnake ("Snake4", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake5") {
-			ReturnAnimationOfSnake ("Snake5", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake6") {
-			ReturnAnimationOfSnake ("Snake6", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake7") {
-			ReturnAnimationOfSnake ("Snake7", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake8") {
-			ReturnAnimationOfSnake ("Snake8", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake9") {
-			ReturnAnimationOfSnake ("Snake9", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake10") {
-			ReturnAnimationOfSnake ("Snake10", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake11") {
-			ReturnAnimationOfSnake ("Snake11", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake12") {
-			ReturnAnimationOfSnake ("Snake12", SnakeName,Dice);
-		} else if (GameProcess.instace.SnakeName [SnakeName] == "Snake13") {
-			ReturnAnimationOfSnake ("Snake13", SnakeName,Dice);
+		if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake1") {
+			ReturnAnimationOfSnake ("Snake1", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake2") {
+			ReturnAnimationOfSnake ("Snake2", SnakeIndex,Pin);
+		}else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake3") {
+			ReturnAnimationOfSnake ("Snake3", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake4") {
+			ReturnAnimationOfSnake ("Snake4", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake5") {
+			ReturnAnimationOfSnake ("Snake5", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake6") {
+			ReturnAnimationOfSnake ("Snake6", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake7") {
+			ReturnAnimationOfSnake ("Snake7", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake8") {
+			ReturnAnimationOfSnake ("Snake8", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake9") {
+			ReturnAnimationOfSnake ("Snake9", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake10") {
+			ReturnAnimationOfSnake ("Snake10", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake11") {
+			ReturnAnimationOfSnake ("Snake11", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake12") {
+			ReturnAnimationOfSnake ("Snake12", SnakeIndex,Pin);
+		} else if (GameProcess.instace.SnakeName [SnakeIndex] == "Snake13") {
+			ReturnAnimationOfSnake ("Snake13", SnakeIndex,Pin);
 		}
 	}
 
@@ -619,13 +619,12 @@ public class Gameplay : MonoBehaviour {
 	/// token snaps exactly onto the tail waypoint, and the mode-specific size and turn handling
 	/// follows.
 	/// </summary>
-	void SetPositionOfDiceAfterSnake(Hashtable Object)
+	void SetPositionOfPinAfterSnake(Hashtable Values)
 	{
-		Hashtable Values = Object;
-		GameObject Dice = (GameObject)Values ["value2"];
+		GameObject Pin = (GameObject)Values ["value2"];
 		int Temp = (int)Values ["value1"];
 
-		Dice.GetComponent<RectTransform> ().anchoredPosition3D = GameBoardPoints.instace.waypoints [GameProcess.instace.SnakeTail [Temp]];
+		Pin.GetComponent<RectTransform> ().anchoredPosition3D = GameBoardPoints.instace.waypoints [GameProcess.instace.SnakeTail [Temp]];
 		if (!FourPlayer) {
 			if (ThreePlayer) {
 				CheckScaleForMultiPlayer ();
@@ -640,17 +639,17 @@ public class Gameplay : MonoBehaviour {
 
 	/// <summary>
 	/// Packs the snake index and token into a Hashtable, which is handed through the slide
-	/// coroutine to SetPositionOfDiceAfterSnake.
+	/// coroutine to SetPositionOfPinAfterSnake.
 	/// </summary>
-	void ReturnAnimationOfSnake(string Name,int SnakeName, GameObject Dice)
+	void ReturnAnimationOfSnake(string Name,int SnakeIndex, GameObject Pin)
 	{
 		SoundsManager.instance.PlayKillSound ();
 		Hashtable Value = new Hashtable();
-		Value.Add ("value1", SnakeName);
-		Value.Add ("value2", Dice);
+		Value.Add ("value1", SnakeIndex);
+		Value.Add ("value2", Pin);
 			
 		List<Vector3> Temp = SnakePanel.transform.Find(Name).GetComponent<SnakePath>().Path;
-		StartCoroutine (DoAnimationSnake (Temp,Dice,Value));
+		StartCoroutine (DoAnimationSnake (Temp,Pin,Value));
 
 	}
 		
@@ -658,27 +657,27 @@ public class Gameplay : MonoBehaviour {
 	/// Follows the snake's path points at 0.2 s each. Example: 5 points take about 1 s before the
 	/// token is placed.
 	/// </summary>
-	IEnumerator DoAnimationSnake(List<Vector3> Temp, GameObject Dice,Hashtable Value)
+	IEnumerator DoAnimationSnake(List<Vector3> Temp, GameObject Pin,Hashtable Value)
 	{
 		for (int i = 0; i < Temp.Count; i++) {
-			LeanTween.move (Dice.GetComponent<RectTransform> (), Temp [i], 0.2f).setEaseLinear ();
+			LeanTween.move (Pin.GetComponent<RectTransform> (), Temp [i], 0.2f).setEaseLinear ();
 			yield return new WaitForSeconds (0.2f);
 		}
 			
-		SetPositionOfDiceAfterSnake (Value);
+		SetPositionOfPinAfterSnake (Value);
 	}
 
 	/// <summary>
 	/// Ladder climb at 0.4 s per path point, slower than the snake slide.
 	/// </summary>
-	IEnumerator DoAnimationLadder(List<Vector3> Temp, GameObject Dice,Hashtable Value)
+	IEnumerator DoAnimationLadder(List<Vector3> Temp, GameObject Pin,Hashtable Value)
 	{
 		for (int i = 0; i < Temp.Count; i++) {
-			LeanTween.move (Dice.GetComponent<RectTransform> (), Temp [i],0.4f);
+			LeanTween.move (Pin.GetComponent<RectTransform> (), Temp [i],0.4f);
 			yield return new WaitForSeconds (0.4f);
 		}
 
-		SetPositionOfDiceAfterLadder (Value);
+		SetPositionOfPinAfterLadder (Value);
 	}
 
 
@@ -687,61 +686,60 @@ public class Gameplay : MonoBehaviour {
 	/// Maps a LadderName entry to the child of the same name under LadderPanel. Only
 	/// Ladder1..Ladder10 are handled.
 	/// </summary>
-	void SetAnimationOfLadder(int LadderName, GameObject Dice)
+	void SetAnimationOfLadder(int LadderIndex, GameObject Pin)
 	{
-		if (GameProcess.instace.LadderName [LadderName] == "Ladder1") {
-			AnimationOfLadder ("Ladder1",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder2") {
-			AnimationOfLadder ("Ladder2",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder3") {
-			AnimationOfLadder ("Ladder3",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder4") {
-			AnimationOfLadder ("Ladder4",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder5") {
-			AnimationOfLadder ("Ladder5",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder6") {
-			AnimationOfLadder ("Ladder6",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder7") {
-			AnimationOfLadder ("Ladder7",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder8") {
-			AnimationOfLadder ("Ladder8",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder9") {
-			AnimationOfLadder ("Ladder9",LadderName,Dice);
-		} else if (GameProcess.instace.LadderName [LadderName] == "Ladder10") {
-			AnimationOfLadder ("Ladder10",LadderName,Dice);
+		if (GameProcess.instace.LadderName [LadderIndex] == "Ladder1") {
+			AnimationOfLadder ("Ladder1",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder2") {
+			AnimationOfLadder ("Ladder2",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder3") {
+			AnimationOfLadder ("Ladder3",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder4") {
+			AnimationOfLadder ("Ladder4",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder5") {
+			AnimationOfLadder ("Ladder5",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder6") {
+			AnimationOfLadder ("Ladder6",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder7") {
+			AnimationOfLadder ("Ladder7",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder8") {
+			AnimationOfLadder ("Ladder8",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder9") {
+			AnimationOfLadder ("Ladder9",LadderIndex,Pin);
+		} else if (GameProcess.instace.LadderName [LadderIndex] == "Ladder10") {
+			AnimationOfLadder ("Ladder10",LadderIndex,Pin);
 		}
 	}
 
-	void AnimationOfLadder(string Name, int LadderName, GameObject Dice)
+	void AnimationOfLadder(string Name, int LadderIndex, GameObject Pin)
 	{
 		List<Vector3> Path = LadderPanel.transform.Find (Name).GetComponent<SnakePath> ().Path;
-		StartCoroutine (DiceGoesUp (Path,LadderName,Dice));
+		StartCoroutine (PinGoesUp (Path,LadderIndex,Pin));
 
 	}
 
 	/// <summary>
 	/// The climb runs in its own coroutine. This one only plays the sound and returns after 0.12 s.
 	/// </summary>
-	IEnumerator DiceGoesUp(List<Vector3> Path, int LadderName, GameObject Dice)
+	IEnumerator PinGoesUp(List<Vector3> Path, int LadderIndex, GameObject Pin)
 	{
 		SoundsManager.instance.PlayCoinCollectionSound ();
 		Hashtable Value = new Hashtable();
-		Value.Add ("value1", LadderName);
-		Value.Add ("value2", Dice);
-		StartCoroutine (DoAnimationLadder (Path,Dice,Value));
+		Value.Add ("value1", LadderIndex);
+		Value.Add ("value2", Pin);
+		StartCoroutine (DoAnimationLadder (Path,Pin,Value));
 		yield return new WaitForSeconds (0.12f);
 	}
 
 	/// <summary>
-	/// Mirror of SetPositionOfDiceAfterSnake, using the LadderHead entry for the stored index.
+	/// Mirror of SetPositionOfPinAfterSnake, using the LadderHead entry for the stored index.
 	/// </summary>
-	void SetPositionOfDiceAfterLadder(Hashtable Object)
+	void SetPositionOfPinAfterLadder(Hashtable Values)
 	{
-		Hashtable Values = Object;
-		GameObject Dice = (GameObject)Values ["value2"];
+		GameObject Pin = (GameObject)Values ["value2"];
 		int Temp = (int)Values ["value1"];
 
-		Dice.GetComponent<RectTransform> ().anchoredPosition3D = GameBoardPoints.instace.waypoints [GameProcess.instace.LadderHead [Temp]];
+		Pin.GetComponent<RectTransform> ().anchoredPosition3D = GameBoardPoints.instace.waypoints [GameProcess.instace.LadderHead [Temp]];
 		if (!FourPlayer) {
 			if (ThreePlayer) {
 				CheckScaleForMultiPlayer ();
@@ -766,7 +764,7 @@ public class Gameplay : MonoBehaviour {
 
 			MultiPlayer1Count = UnityEngine.Random.Range (1, 7);
 
-			StartCoroutine(PlayDiceAnim1(0,MultiPlayer1Count));
+			StartCoroutine(PlayFourPlayerDiceAnim(0,MultiPlayer1Count));
 
 			StartCoroutine (MultiPlayer1Move ());
 
@@ -783,10 +781,10 @@ public class Gameplay : MonoBehaviour {
 			Multi1Position += MultiPlayer1Count;
 
 			if (MultiPlayer1LastStatus + 1 + MultiPlayer1Count == FinishPoint) {
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer1Count, 1));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer1Count, 1));
 			} else {
 				
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer1Count));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer1Count));
 			}
 
 		} else {
@@ -804,7 +802,7 @@ public class Gameplay : MonoBehaviour {
 
 			MultiPlayer2Count = UnityEngine.Random.Range (1, 7);
 
-			StartCoroutine(PlayDiceAnim1(1,MultiPlayer2Count));
+			StartCoroutine(PlayFourPlayerDiceAnim(1,MultiPlayer2Count));
 
 			StartCoroutine (MultiPlayer2Move ());
 
@@ -819,10 +817,10 @@ public class Gameplay : MonoBehaviour {
 			Multi2Position += MultiPlayer2Count;
 
 			if (MultiPlayer2LastStatus + 1 + MultiPlayer2Count == FinishPoint) {
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer2Count, 2));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer2Count, 2));
 			} else {
 
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer2Count));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer2Count));
 			}
 
 		} else {
@@ -841,7 +839,7 @@ public class Gameplay : MonoBehaviour {
 
 			MultiPlayer3Count = UnityEngine.Random.Range (1, 7);
 
-			StartCoroutine(PlayDiceAnim1(2,MultiPlayer3Count));
+			StartCoroutine(PlayFourPlayerDiceAnim(2,MultiPlayer3Count));
 
 			StartCoroutine (MultiPlayer3Move ());
 
@@ -856,10 +854,10 @@ public class Gameplay : MonoBehaviour {
 			Multi3Position += MultiPlayer3Count;
 
 			if (MultiPlayer3LastStatus + 1 + MultiPlayer3Count == FinishPoint) {
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer3Count, 3));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer3Count, 3));
 			} else {
 
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer3Count));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer3Count));
 			}
 
 		} else {
@@ -875,7 +873,7 @@ public class Gameplay : MonoBehaviour {
 
 			MultiPlayer4Count = UnityEngine.Random.Range (1, 7);
 
-			StartCoroutine(PlayDiceAnim1(3,MultiPlayer4Count));
+			StartCoroutine(PlayFourPlayerDiceAnim(3,MultiPlayer4Count));
 
 			StartCoroutine (MultiPlayer4Move ());
 
@@ -890,10 +888,10 @@ public class Gameplay : MonoBehaviour {
 			Multi4Position += MultiPlayer4Count;
 
 			if (MultiPlayer4LastStatus + 1 + MultiPlayer4Count == FinishPoint) {
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer4Count, 4));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer4Count, 4));
 			} else {
 
-				StartCoroutine (FourPlayerMoveDiceOneByOne (MultiPlayer4Count));
+				StartCoroutine (FourPlayerMovePinOneByOne (MultiPlayer4Count));
 			}
 
 		} else {
@@ -1012,38 +1010,38 @@ public class Gameplay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Four-player version of MoveDiceOneByOne. Flag 1..4 names the pin that reaches the last
+	/// Four-player version of MovePinOneByOne. Flag 1..4 names the pin that reaches the last
 	/// square on this move. After it: snake and ladder checks, then the turn passes, then sizes are
 	/// settled, in that order.
 	/// </summary>
-	IEnumerator FourPlayerMoveDiceOneByOne(int count, int Flag = 0)
+	IEnumerator FourPlayerMovePinOneByOne(int count, int Flag = 0)
 	{
 
-		GameObject Dice = null;
+		GameObject Pin = null;
 		int PlayerIndex = FindPlayer();
 		SetPositionOfPlayer(PlayerIndex);
 		if (MultiPlayer1) {
-			Dice = Pin1;
+			Pin = Pin1;
 			MultiPlayerLastStatus = MultiPlayer1LastStatus;
 		}else if (MultiPlayer2) {
-			Dice = Pin2;
+			Pin = Pin2;
 			MultiPlayerLastStatus = MultiPlayer2LastStatus;
 		}else if (MultiPlayer3) {
-			Dice = Pin3;
+			Pin = Pin3;
 			MultiPlayerLastStatus = MultiPlayer3LastStatus;
 		} else if (MultiPlayer4) {
 			MultiPlayerLastStatus = MultiPlayer4LastStatus;
-			Dice = Pin4;
+			Pin = Pin4;
 		}
 		// The mover grows to 1.2 over 0.1 s while walking. ScaleManagment looks for 1.2 to find
 		// which pin to restore.
-		LeanTween.scale (Dice.GetComponent<RectTransform> (),new Vector3(1.2f,1.2f,1.2f),0.1f).setEase(LeanTweenType.easeInOutSine);
+		LeanTween.scale (Pin.GetComponent<RectTransform> (),new Vector3(1.2f,1.2f,1.2f),0.1f).setEase(LeanTweenType.easeInOutSine);
 
 
 		for (int i = MultiPlayerLastStatus + 1; i <= MultiPlayerLastStatus + count; i++) {
 
 			if (i < FinishPoint) {
-					LeanTween.move (Dice.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [i], 0.25f).setEase (LeanTweenType.easeInOutSine);
+					LeanTween.move (Pin.GetComponent<RectTransform> (), GameBoardPoints.instace.waypoints [i], 0.25f).setEase (LeanTweenType.easeInOutSine);
 					yield return new WaitForSeconds (0.25f);
 
 					if (i < MultiPlayerLastStatus + count) {
@@ -1132,8 +1130,8 @@ public class Gameplay : MonoBehaviour {
 
 		// Both checks use the landing square, and each one updates the mover's position on a hit.
 		// IsPositionCheck then defers size handling until the slide's end callback.
-		CheckSnakeHeadFoundInMultiPlayer (MultiPlayerLastStatus + count,Dice);
-		CheckLadderTailFoundInMultiPlayer (MultiPlayerLastStatus + count,Dice);
+		CheckSnakeHeadFoundInMultiPlayer (MultiPlayerLastStatus + count,Pin);
+		CheckLadderTailFoundInMultiPlayer (MultiPlayerLastStatus + count,Pin);
 		// Runs before CheckScaleForMultiPlayer, because ScaleManagment shows the help indicator
 		// for the new turn holder.
 		TurnManagement ();
@@ -1342,9 +1340,9 @@ public class Gameplay : MonoBehaviour {
 
 	/// <summary>
 	/// Four-player snake check. The position jumps now, while the slide and
-	/// SetPositionOfDiceAfterSnake run later and settle sizes.
+	/// SetPositionOfPinAfterSnake run later and settle sizes.
 	/// </summary>
-	void CheckSnakeHeadFoundInMultiPlayer(int LastPos,GameObject Dice)
+	void CheckSnakeHeadFoundInMultiPlayer(int LastPos,GameObject Pin)
 	{
 
 		bool IsPresent = GameProcess.instace.SnakeHead.Contains(LastPos);
@@ -1354,7 +1352,7 @@ public class Gameplay : MonoBehaviour {
 			int Temp = GameProcess.instace.SnakeHead.IndexOf (LastPos);
 
 
-			SetAnimationOfSnake (Temp,Dice);
+			SetAnimationOfSnake (Temp,Pin);
 			int TempPos = GameBoardPoints.instace.waypoints.IndexOf (GameBoardPoints.instace.waypoints [GameProcess.instace.SnakeTail [Temp]]);
 
 			if (MultiPlayer1) {
@@ -1371,7 +1369,7 @@ public class Gameplay : MonoBehaviour {
 
 	}
 
-	void CheckLadderTailFoundInMultiPlayer(int LastPos,GameObject Dice)
+	void CheckLadderTailFoundInMultiPlayer(int LastPos,GameObject Pin)
 	{
 
 		bool IsPresent = GameProcess.instace.LadderTail.Contains(LastPos);
@@ -1379,7 +1377,7 @@ public class Gameplay : MonoBehaviour {
 			InputController.instace.DisableInput (1);
 			IsPositionCheck = true;
 			int Temp = GameProcess.instace.LadderTail.IndexOf (LastPos);
-			SetAnimationOfLadder (Temp,Dice);
+			SetAnimationOfLadder (Temp,Pin);
 			int TempPos = GameBoardPoints.instace.waypoints.IndexOf (GameBoardPoints.instace.waypoints [GameProcess.instace.LadderHead [Temp]]);
 			if (MultiPlayer1) {
 				Multi1Position = TempPos;
@@ -1421,7 +1419,7 @@ public class Gameplay : MonoBehaviour {
 	/// <summary>
 	/// Four-player dice, one Image and sprite set per playerIndex 0..3.
 	/// </summary>
-	IEnumerator PlayDiceAnim1(int playerIndex, int diceIndex){
+	IEnumerator PlayFourPlayerDiceAnim(int playerIndex, int diceIndex){
 		SoundsManager.instance.PlayDiceThrowSounds ();
 		if(playerIndex == 0){
 			for (int i = 0; i < diceAnimSprites1.Count; i++) {

@@ -86,12 +86,12 @@ public class GameplayTests : GameTest
     {
         StartGame("Two");
         Gameplay game = Gameplay.instace;
-        Set(game, "DicePositionCount", 79);
+        Set(game, "Player1Position", 79);
         int seed = Enumerable.Range(1, 100).First(s => NextRoll(s) > 1);
         NextRoll(seed);
         Run("tap Gameplay/TwoPlayer/Dices/Player1/Dice1");
 
-        Assert.Equal(79, Get<int>(game, "DicePositionCount"));
+        Assert.Equal(79, Get<int>(game, "Player1Position"));
         Assert.True(Get<bool>(game, "Player2"));
         Assert.Null(Host.Find("WinningScreen"));
     }
@@ -105,11 +105,11 @@ public class GameplayTests : GameTest
         GameProcess board = GameProcess.instace;
         int start = Get<System.Collections.Generic.List<int>>(board, from)[0], end = Get<System.Collections.Generic.List<int>>(board, to)[0];
         int roll = NextRoll(7);
-        Set(Gameplay.instace, "DicePositionCount", start - roll);
+        Set(Gameplay.instace, "Player1Position", start - roll);
         NextRoll(7);
         Run("tap Gameplay/TwoPlayer/Dices/Player1/Dice1", "wait 2");
 
-        Assert.Equal(end, Get<int>(Gameplay.instace, "DicePositionCount"));
+        Assert.Equal(end, Get<int>(Gameplay.instace, "Player1Position"));
         Assert.True(GameBoardPoints.instace.waypoints[end] == Host.Find("Gameplay/TwoPlayer/MovableObjects/Pin1").transform.localPosition);
     }
 

@@ -45,7 +45,7 @@ public class SettingsTests : GameTest
         Host.Lines.Clear();
         Run("tap Gameplay/TwoPlayer/Dices/Player1/Dice1", "wait 2");
 
-        Assert.True(Get<int>(Gameplay.instace, "DicePositionCount") > 0);
+        Assert.True(Get<int>(Gameplay.instace, "Player1Position") > 0);
         Assert.Equal(!turnedOff, Logged("[device] Handheld.Vibrate"));
     }
 
